@@ -38,8 +38,7 @@ public class PreloadScene : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Checks the counter directly since the slider is never updated from the handlers; the bar
-        // stays at 0.
+        // Checks the counter directly; the handlers move the slider along with it.
         if (_progressValue >= 100)
         {
             SceneManager.LoadScene("LuckySSSSS");
@@ -70,15 +69,18 @@ public class PreloadScene : MonoBehaviour
         // Item 30 + player 20 + box 50 give exactly 100; a duplicate event can cross the threshold
         // early.
         _progressValue += 30;
+        _sliderLoading.value = _progressValue;
     }
 
     void OnPLayerResourceLoaded(PlayerResourceLoadedEvent @event)
     {
         _progressValue += 20;
+        _sliderLoading.value = _progressValue;
     }
 
     void OnBoxFreeOpenDataLoaded(FreeOpenDataLoadedEvent @event)
     {
         _progressValue += 50;
+        _sliderLoading.value = _progressValue;
     }
 }

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Gameplay
+{
+    public static class CommonStaticFields
+    {
+        public static WaitForSeconds WaitForSeconds(float seconds)
+        {
+            return new WaitForSeconds(seconds);
+        }
+    }
+}

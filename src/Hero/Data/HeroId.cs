@@ -1,0 +1,10 @@
+namespace Hero.Data
+{
+    public enum HeroId
+    {
+        Sven,
+        Pudge,
+        Jugger,
+        DrowRanger
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using GameEvent;
+using UnityEngine;
+
+namespace PlayerData
+{
+    /// <summary>
+    /// The player's resources, saved in PlayerPrefs under each PlayerResourceType's name.
+    /// </summary>
+    public class PlayerManager
+    {
+        private readonly Dictionary<PlayerResourceType, int> _resources = new Dictionary<PlayerResourceType, int>();
+
+        public void WarmUp()
+        {
+            foreach (PlayerResourceType type in Enum.GetValues(typeof(PlayerResourceType)))
+            {
+                _resources[type] = PlayerPrefs.GetInt(type.ToString());
+            }
+            EventDispatcherPortal.Dispatch(new PlayerResourceLoadedEvent());
+        }
+
+        public int GetValue(PlayerResourceType type)
+        {
+            return _resources.TryGetValue(type, out var value) ? value : 0;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PlayerData
+{
+    public enum PlayerResourceType
+    {
+        Gold
+    }
+}
