@@ -7,12 +7,8 @@ using Common.Utilities;
 using CraftSystem.Manager;
 using CraftSystem.Models;
 using Database;
-using DG.Tweening;
-using FenteRia.Scripts;
-using FenteRia.Scripts.UI.Generate;
 using GameEvent;
 using GameEvent.Events;
-using GameEvent.Events.Generic;
 using GameEvent.Events.Hero;
 using GameEvent.Events.Inventory;
 using GameEvent.Events.MyGame.FenteRia.Scripts.UI;
@@ -21,7 +17,6 @@ using Hero.Data;
 using Hero.Manager;
 using Hero.Models;
 using Inventory.Datafile;
-using Inventory.Gameplay;
 using Inventory.LogicManger;
 using Inventory.Models;
 using LuckySummon.Ui;
@@ -32,7 +27,6 @@ using PlayerData;
 using UIControlder;
 using UnityEngine;
 using UnityEngine.UI;
-using V_AnimationEditor;
 
 namespace CraftSystem.Ui_Controler
 {
@@ -161,9 +155,8 @@ namespace CraftSystem.Ui_Controler
             _tabManager.SetCallBack(3, ShowReceipt1);
             _tabManager.SetCallBack(0, ShowHeroUpgradePanel);
             _tabManager.SetTabActive(0);
-            // Only true when the current tab is Heros, so with the default Items1 the item panel
-            // starts hidden until a tab callback runs.
-            _objPanelItem.SetActive(_currentTab == CraftSceneTabEnum.Heros);
+            // The item panel shows only when an item tab is current, never over the hero panel.
+            _objPanelItem.SetActive(_currentTab != CraftSceneTabEnum.Heros);
             // Set last so OnEnable skips refreshing until the row lists above are filled.
             this.isReady = true;
         }

@@ -25,5 +25,10 @@ namespace Hero.Manager
             }
             EventDispatcherPortal.Dispatch(new HeroDataLoadedEvent());
         }
+
+        public bool IsContainHero(HeroId heroId)
+        {
+            return _ownedHeroes.Contains(heroId);
+        }
     }
 }

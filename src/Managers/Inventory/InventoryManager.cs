@@ -27,5 +27,10 @@ namespace Managers.Inventory
             }
             EventDispatcherPortal.Dispatch(new ItemDataLoadedEvent());
         }
+
+        public int GetItemCount(int itemId)
+        {
+            return _items.TryGetValue(itemId, out var item) ? item.count : 0;
+        }
     }
 }

@@ -13,6 +13,7 @@ namespace FenteRia.Scripts.UI
     {
         #region Serialize
         [SerializeField] private Image _cover;
+        [SerializeField] private GameObject[] _panels;
         #endregion
 
         public static PanelHolderManager Instance { get; private set; }
@@ -33,6 +34,11 @@ namespace FenteRia.Scripts.UI
             Singleton<EventDispatcher>.Instance.RemoveListener<ShowUIWithCoverEvent>(OnShowUIWithCover);
         }
         #endregion
+
+        public void ClosePanel(GamePanel panel)
+        {
+            _panels[(int)panel].SetActive(false);
+        }
 
         private void OnShowUIWithCover(ShowUIWithCoverEvent @event)
         {

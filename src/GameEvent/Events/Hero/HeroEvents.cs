@@ -8,4 +8,11 @@ namespace GameEvent.Events.Hero
     public class HeroDataLoadedEvent : IGameEvent
     {
     }
+
+    /// <summary>
+    /// Asks the hero lists to redraw.
+    /// </summary>
+    public class RefreshHeroListEvent : IGameEvent
+    {
+    }
 }

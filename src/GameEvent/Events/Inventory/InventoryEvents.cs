@@ -8,4 +8,11 @@ namespace GameEvent.Events.Inventory
     public class ItemDataLoadedEvent : IGameEvent
     {
     }
+
+    /// <summary>
+    /// Asks what shows the player's items to redraw.
+    /// </summary>
+    public class RefreshInventoryEvent : IGameEvent
+    {
+    }
 }
