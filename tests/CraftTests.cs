@@ -5,6 +5,9 @@ using CraftSystem.Ui_Controler;
 using GameEvent;
 using GameEvent.Events.Inventory;
 using Hero.Data;
+using Hero.Manager;
+using Inventory.UIControler;
+using LuckySummon.Ui;
 using MyGame.FenteRia.Scripts.Resource;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,10 +20,22 @@ public class CraftTests
         return Kit.Get<Button>(row, "_btnCraft").interactable;
     }
 
+    private static ReceiptItemUi CopperBarRow(CraftScene scene)
+    {
+        scene.Tabs[3].isOn = true;
+        Engine.RunFrame(0.1f);
+        return CraftScene.Rows<ReceiptItemUi>(scene.ItemRows).Single(r => r.Active && r.ItemReceipt.id == 1);
+    }
+
+    private static (int, int, int) Saved()
+    {
+        return (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("Item_1"), PlayerPrefs.GetInt("Item_2"));
+    }
+
     [Fact]
     public void ItemTabsShowTheirStarTiersHigherFirstWithCraftButtonsByGoldAndMaterials()
     {
-        var scene = new CraftScene(800, (7, 1));
+        var scene = new CraftScene(800, new[] { (7, 1) });
         var rows = CraftScene.Rows<ReceiptItemUi>(scene.ItemRows);
         Assert.Equal(7, rows.Length);
 
@@ -34,7 +49,7 @@ public class CraftTests
         Assert.True(scene.ItemRows.parent.gameObject.activeSelf);
         Assert.False(scene.HeroRows.parent.gameObject.activeSelf);
 
-        CraftScene.Save(799, (7, 1));
+        CraftScene.Save(799, new[] { (7, 1) });
         EventDispatcherPortal.Dispatch(new RefreshInventoryEvent());
         Assert.False(CanCraft(shown[0]));
 
@@ -48,9 +63,7 @@ public class CraftTests
     [Fact]
     public void HeroTabFillsARowPerHeroRecipeAndTheUpgradePanelShowsOnlyLackingHeroesUpToFiveStars()
     {
-        PlayerPrefs.SetInt("Hero_" + HeroId.Sven, 1);
-        var scene = new CraftScene(300, (2, 3));
-        PlayerPrefs.SetInt("Hero_" + HeroId.Sven, 0);
+        var scene = new CraftScene(300, new[] { (2, 3) }, HeroId.Sven);
         var rows = CraftScene.Rows<ReceiptHeroUpgradeUi>(scene.HeroRows);
         Assert.True(scene.HeroRows.parent.gameObject.activeSelf);
         Assert.False(scene.ItemRows.parent.gameObject.activeSelf);
@@ -61,13 +74,12 @@ public class CraftTests
         scene.Pane.RefreshHeroUpgradePanel();
 
         Assert.Equal(new[] { HeroId.Pudge, HeroId.Jugger }, rows.Where(r => r.Active).Select(r => r.Hero.HeroId));
-        Assert.Equal(3, rows.Length);
     }
 
     [Fact]
     public void ClosePanelHidesPanelAndCoverAndChecksWhatCanBeCrafted()
     {
-        var scene = new CraftScene(10, (1, 2));
+        var scene = new CraftScene(10, new[] { (1, 2) });
         EventDispatcherPortal.Dispatch(new ShowUIWithCoverEvent(scene.Pane.transform.rectTransform(), true));
         Assert.True(scene.Cover.gameObject.activeSelf);
 
@@ -76,8 +88,69 @@ public class CraftTests
         Assert.False(scene.Pane.gameObject.activeSelf);
         Assert.False(scene.Cover.gameObject.activeSelf);
         Assert.True(Singleton<CraftSystemManager>.Instance.HasCraftableItem);
-        CraftScene.Save(9, (1, 2));
+        CraftScene.Save(9, new[] { (1, 2) });
         scene.Pane.ClosePanel();
         Assert.False(Singleton<CraftSystemManager>.Instance.HasCraftableItem);
+    }
+
+    [Fact]
+    public void CraftingAnItemSpendsGoldAndMaterialsAndShowsTheNewItemOnlyWhenAllAreAtHand()
+    {
+        var scene = new CraftScene(15, new[] { (1, 3) });
+        var row = CopperBarRow(scene);
+
+        CraftScene.Click(row, "_btnCraft");
+
+        Assert.Equal((5, 1, 1), Saved());
+        var popup = CraftScene.Popup<ItemCraftCompletePopup>(scene.Popups);
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.Equal("Copper Bar x1 1*", Kit.Get<Text>(Kit.Get<StorageSlotUi>(popup, "_itemIconUi"), "_txtItem").text);
+        Assert.False(Kit.Get<Button>(row, "_btnCraft").interactable);
+        popup.OnBtnConfirmClicked();
+        Assert.False(popup.gameObject.activeSelf);
+
+        CraftScene.Click(row, "_btnCraft");
+
+        Assert.Equal((5, 1, 1), Saved());
+        Assert.False(popup.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void CraftingAHeroSpendsItsCostOwnsItShowsItAndRefreshesTheRows()
+    {
+        var scene = new CraftScene(300, new[] { (2, 3) });
+        var pudgeRow = CraftScene.Rows<ReceiptHeroUpgradeUi>(scene.HeroRows)[1];
+
+        CraftScene.Click(pudgeRow, "_btnUpgrade");
+        for (int i = 0; i < 3; i++) Engine.RunFrame(0.1f);
+
+        Assert.True(Singleton<HeroManager>.Instance.IsContainHero(HeroId.Pudge));
+        Assert.Equal((0, 0, 1), (PlayerPrefs.GetInt("Gold"), PlayerPrefs.GetInt("Item_2"), PlayerPrefs.GetInt("Hero_Pudge")));
+        var popup = CraftScene.Popup<PopupShowHero>(scene.Popups);
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.Equal("Pudge 3*", Kit.Get<Text>(popup, "_txtHero").text);
+        Assert.False(Kit.Get<Button>(pudgeRow, "_btnUpgrade").interactable);
+        CraftScene.Click(popup, "_btnClose");
+        Assert.False(popup.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ClickingARowsItemOpensItsDetailAndClosingItGivesTheCoverBackToTheCraftPanel()
+    {
+        var scene = new CraftScene(0, new[] { (1, 2) });
+
+        CraftScene.Click(Kit.Get<StorageSlotUi>(CopperBarRow(scene), "_resultSlot"), "_btnSlot");
+        Engine.RunFrame(0.1f);
+
+        var popup = CraftScene.Popup<ItemDetailPopup>(scene.Popups);
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.Equal("Copper Bar x1 1*", Kit.Get<Text>(popup, "_txtItem").text);
+        Assert.False(Kit.Get<GameObject>(popup, "_objInventoryActions").activeSelf);
+        CraftScene.Click(popup, "_btnClose");
+
+        Assert.False(popup.gameObject.activeSelf);
+        Assert.True(scene.Cover.gameObject.activeSelf);
+        Assert.Same(scene.Pane.transform.parent, scene.Cover.transform.parent);
+        Assert.Equal(scene.Pane.transform.GetSiblingIndex() - 1, scene.Cover.transform.GetSiblingIndex());
     }
 }

@@ -17,9 +17,9 @@ namespace GameEvent
             CoverAlpha = coverAlpha;
         }
 
-        public RectTransform Target { get; private set; }
-        public bool IsShow { get; private set; }
-        public bool WithCover { get; private set; }
-        public int CoverAlpha { get; private set; }
+        public RectTransform Target { get; }
+        public bool IsShow { get; }
+        public bool WithCover { get; }
+        public int CoverAlpha { get; }
     }
 }

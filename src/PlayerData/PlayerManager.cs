@@ -25,5 +25,14 @@ namespace PlayerData
         {
             return _resources.TryGetValue(type, out var value) ? value : 0;
         }
+
+        /// <summary>
+        /// Adds amount, or spends it when negative, and saves the new value.
+        /// </summary>
+        public void AddValue(PlayerResourceType type, int amount)
+        {
+            _resources[type] = GetValue(type) + amount;
+            PlayerPrefs.SetInt(type.ToString(), _resources[type]);
+        }
     }
 }

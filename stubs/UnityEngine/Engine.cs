@@ -12,13 +12,11 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        internal const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         internal static float time;
         private static int frameCount;
 
-        /// <summary>
-        /// Runs one frame, seconds after the last: Start for new behaviours, Update, then the
-        /// coroutines that are due.
-        /// </summary>
+        /// <summary>Runs one frame, seconds after the last: Start, Update, then the coroutines due.</summary>
         public static void RunFrame(float seconds)
         {
             time += seconds;
@@ -39,10 +37,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Takes prefab and its children out of the scene, as an asset that never runs; with a path,
-        /// Resources.Load finds it there.
-        /// </summary>
+        /// <summary>Makes prefab an asset that never runs, found by Resources.Load under path.</summary>
         public static void RegisterPrefab(GameObject prefab, string path = null)
         {
             End(prefab);
@@ -57,9 +52,7 @@ namespace UnityEngine
             foreach (var child in gameObject.transform.children) End(child.gameObject);
         }
 
-        /// <summary>
-        /// Calls Awake and OnEnable on behaviours that became active, OnDisable on those that stopped.
-        /// </summary>
+        /// <summary>Calls Awake and OnEnable on behaviours that became active, OnDisable on those that stopped.</summary>
         internal static void Refresh(GameObject gameObject)
         {
             bool active = gameObject.activeInHierarchy;
@@ -93,7 +86,7 @@ namespace UnityEngine
             {
                 for (var type = key.Item1; method == null && type != null; type = type.BaseType)
                 {
-                    method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
+                    method = type.GetMethod(methodName, Members, Type.EmptyTypes);
                 }
                 methods[key] = method;
             }

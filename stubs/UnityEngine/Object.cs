@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -11,9 +10,7 @@ namespace UnityEngine
     {
         public string name;
 
-        /// <summary>
-        /// Copies the whole hierarchy of original; references inside it point at the copies.
-        /// </summary>
+        /// <summary>Copies the whole hierarchy of original; references inside it point at the copies.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
             var map = new Dictionary<Object, Object>();
@@ -24,7 +21,7 @@ namespace UnityEngine
             {
                 for (var type = component.GetType(); type != typeof(Object); type = type.BaseType)
                 {
-                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    foreach (var field in type.GetFields(Engine.Members))
                     {
                         var value = field.GetValue(component);
                         if (value is Object reference && map.TryGetValue(reference, out var mapped)) field.SetValue(component, mapped);
@@ -46,7 +43,6 @@ namespace UnityEngine
             foreach (var component in source.components)
             {
                 var clone = (Component)component.MemberwiseClone();
-                clone.gameObject = copy;
                 if (clone is MonoBehaviour behaviour) behaviour.state = new MonoBehaviour.State();
                 copy.components.Add(clone);
                 map[component] = clone;
@@ -55,9 +51,7 @@ namespace UnityEngine
             copy.transform.children = new List<Transform>();
             foreach (var child in source.transform.children)
             {
-                var childCopy = Copy(child.gameObject, map);
-                childCopy.transform.parent = copy.transform;
-                copy.transform.children.Add(childCopy.transform);
+                copy.transform.children.Add(Copy(child.gameObject, map).transform);
             }
             return copy;
         }
@@ -78,12 +72,8 @@ namespace UnityEngine
         }
 
         public Transform transform { get; internal set; }
-        public bool activeSelf { get { return _activeSelf; } }
-
-        public bool activeInHierarchy
-        {
-            get { return live && _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
-        }
+        public bool activeSelf => _activeSelf;
+        public bool activeInHierarchy => live && _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
@@ -91,10 +81,7 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -104,9 +91,7 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>
-        /// Calls the named method, private ones too, on every behaviour of this object.
-        /// </summary>
+        /// <summary>Calls the named method, private ones too, on every behaviour of this object.</summary>
         public void SendMessage(string methodName)
         {
             foreach (var behaviour in components.OfType<MonoBehaviour>().ToList()) Engine.Call(behaviour, methodName);
@@ -116,12 +101,8 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
-
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public Transform transform => gameObject.transform;
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
@@ -131,27 +112,17 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get; internal set; }
-        public int childCount { get { return children.Count; } }
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+        public int GetSiblingIndex() => parent == null ? 0 : parent.children.IndexOf(this);
 
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        /// <summary>
-        /// Makes this the last child of parent; world positions are not kept apart from local ones here.
-        /// </summary>
+        /// <summary>Makes this the last child of parent; positions stay local.</summary>
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {
             this.parent?.children.Remove(this);
             this.parent = parent;
             parent?.children.Add(this);
             Engine.Refresh(gameObject);
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parent == null ? 0 : parent.children.IndexOf(this);
         }
 
         public void SetSiblingIndex(int index)
@@ -177,19 +148,11 @@ namespace UnityEngine
             public List<Routine> routines = new List<Routine>();
         }
 
-        internal class Routine
-        {
-            public System.Collections.IEnumerator body;
-            public int frame;
-            public float time;
-        }
+        internal class Routine { public System.Collections.IEnumerator body; public int frame; public float time; }
 
         internal State state = new State();
 
-        /// <summary>
-        /// Runs the routine up to its first yield now; null resumes it next frame, WaitForSeconds once
-        /// that time has passed.
-        /// </summary>
+        /// <summary>Runs routine to its first yield; null resumes it next frame, WaitForSeconds after that time.</summary>
         public void StartCoroutine(System.Collections.IEnumerator routine)
         {
             var entry = new Routine { body = routine };

@@ -30,13 +30,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static readonly System.Random random = new System.Random();
-
-        /// <summary>A float between min and max, both included.</summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)random.NextDouble() * (max - min);
-        }
+        public static float Range(float min, float max) { return min + (float)System.Random.Shared.NextDouble() * (max - min); }
     }
 
     public static class Debug
@@ -44,23 +38,17 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
 
     public class ScriptableObject : Object { }
 
     public class Sprite : Object { }
 
-    public class TextAsset : Object
-    {
-        public string text;
-    }
+    public class TextAsset : Object { public string text; }
 
     public sealed class WaitForSeconds
     {
@@ -86,10 +74,7 @@ namespace UnityEngine
     {
         private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true };
 
-        public static T FromJson<T>(string json)
-        {
-            return JsonSerializer.Deserialize<T>(json, options);
-        }
+        public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
     }
 
     /// <summary>Saved values, kept in memory for the process.</summary>
@@ -97,18 +82,8 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return values.TryGetValue(key, out var value) ? (int)value : defaultValue;
-        }
-
+        public static int GetInt(string key) { return values.GetValueOrDefault(key) as int? ?? 0; }
         public static void SetInt(string key, int value) { values[key] = value; }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return values.TryGetValue(key, out var value) ? (string)value : defaultValue;
-        }
-
-        public static void SetString(string key, string value) { values[key] = value; }
+        public static string GetString(string key) { return values.GetValueOrDefault(key) as string ?? ""; }
     }
 }

@@ -53,27 +53,17 @@ namespace UnityEngine.UI
         private ToggleGroup _group;
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 
-        public ToggleGroup group
-        {
-            get { return _group; }
-            set { _group = value; value?.toggles.Add(this); }
-        }
+        public ToggleGroup group { get => _group; set { _group = value; value?.toggles.Add(this); } }
 
-        /// <summary>
-        /// Turning a grouped toggle on turns the others of its group off; a change raises
-        /// onValueChanged.
-        /// </summary>
+        /// <summary>Turning a grouped toggle on turns the rest of its group off; a change raises onValueChanged.</summary>
         public bool isOn
         {
-            get { return _isOn; }
+            get => _isOn;
             set
             {
                 if (_isOn == value) return;
                 _isOn = value;
-                if (value && _group != null)
-                {
-                    foreach (var other in _group.toggles) if (other != this) other.isOn = false;
-                }
+                if (value && _group != null) foreach (var other in _group.toggles) if (other != this) other.isOn = false;
                 onValueChanged.Invoke(value);
             }
         }
@@ -86,10 +76,6 @@ namespace UnityEngine.UI
         public float maxValue = 1;
 
         /// <summary>Kept between minValue and maxValue.</summary>
-        public float value
-        {
-            get { return _value; }
-            set { _value = Math.Clamp(value, minValue, maxValue); }
-        }
+        public float value { get => _value; set => _value = Math.Clamp(value, minValue, maxValue); }
     }
 }

@@ -16,8 +16,8 @@ namespace CraftSystem.Manager
         [Serializable]
         private class ReceiptLists
         {
-            public List<ItemReceipt> itemReceipts = new List<ItemReceipt>();
-            public List<HeroReceipt> heroReceipts = new List<HeroReceipt>();
+            public List<ItemReceipt> itemReceipts;
+            public List<HeroReceipt> heroReceipts;
         }
 
         public CraftSystemDbManager()

@@ -3,7 +3,6 @@ using Extensions;
 using GameEvent;
 using GameEvent.Events;
 using GameEvent.Events.Inventory;
-using Inventory.Gameplay;
 using Inventory.Models;
 using Inventory.UIControler;
 using LuckySummon.Ui;

@@ -24,6 +24,11 @@ namespace CraftSystem.Ui_Controler
         public HeroReceipt Receipt { get; set; }
         public bool Active { get { return gameObject.activeSelf; } set { gameObject.SetActive(value); } }
 
+        private void Start()
+        {
+            _btnUpgrade.onClick.AddListener(() => Singleton<CraftSystemManager>.Instance.CraftHero(Receipt));
+        }
+
         public void RefreshUi()
         {
             _txtReceipt.text = $"{Hero.name} {Hero.HeroStar}* - {ReceiptItemUi.CostText(Receipt.gold, Receipt.materials)}";

@@ -4,6 +4,7 @@ using Common.Utilities;
 using CraftSystem.Manager;
 using CraftSystem.Models;
 using Inventory.Models;
+using Inventory.UIControler;
 using Managers.Inventory;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,21 +12,28 @@ using UnityEngine.UI;
 namespace CraftSystem.Ui_Controler
 {
     /// <summary>
-    /// One item recipe row: what it makes, its star, materials and gold, and a craft button that is
-    /// on only while they are at hand.
+    /// One item recipe row: what it makes, in its slot and text, its star, materials and gold, and a
+    /// craft button that is on only while they are at hand.
     /// </summary>
     public class ReceiptItemUi : MonoBehaviour
     {
         #region Serialize
         [SerializeField] private Text _txtReceipt;
         [SerializeField] private Button _btnCraft;
+        [SerializeField] private StorageSlotUi _resultSlot;
         #endregion
 
         public ItemReceipt ItemReceipt { get; set; }
         public bool Active { get { return gameObject.activeSelf; } set { gameObject.SetActive(value); } }
 
+        private void Start()
+        {
+            _btnCraft.onClick.AddListener(() => Singleton<CraftSystemManager>.Instance.CraftItem(ItemReceipt));
+        }
+
         public void RefreshUi()
         {
+            _resultSlot.Item = ItemReceipt.result;
             var result = Singleton<InventoryManager>.Instance.ItemsDatabaseManager.ItemVisualDic[ItemReceipt.result.itemId];
             _txtReceipt.text = $"{result.name} x{ItemReceipt.result.count} {ItemReceipt.star}* - {CostText(ItemReceipt.gold, ItemReceipt.materials)}";
         }

@@ -30,5 +30,11 @@ namespace Hero.Manager
         {
             return _ownedHeroes.Contains(heroId);
         }
+
+        public void AddHero(HeroId heroId)
+        {
+            _ownedHeroes.Add(heroId);
+            PlayerPrefs.SetInt(HeroKeyPrefix + heroId, 1);
+        }
     }
 }

@@ -32,5 +32,14 @@ namespace Managers.Inventory
         {
             return _items.TryGetValue(itemId, out var item) ? item.count : 0;
         }
+
+        /// <summary>
+        /// Adds count of the item, or takes it when count is negative, and saves the new count.
+        /// </summary>
+        public void AddItem(int itemId, int count)
+        {
+            _items[itemId] = new BaseItem { itemId = itemId, count = GetItemCount(itemId) + count };
+            PlayerPrefs.SetInt(ItemKeyPrefix + itemId, _items[itemId].count);
+        }
     }
 }

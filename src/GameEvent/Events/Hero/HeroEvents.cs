@@ -1,3 +1,4 @@
+using Hero.Models;
 using GameEvent.Contracts;
 
 namespace GameEvent.Events.Hero
@@ -14,5 +15,18 @@ namespace GameEvent.Events.Hero
     /// </summary>
     public class RefreshHeroListEvent : IGameEvent
     {
+    }
+
+    /// <summary>
+    /// Raised when the player gets SummonHero.
+    /// </summary>
+    public class OnHeroSummonEvent : IGameEvent
+    {
+        public OnHeroSummonEvent(BaseHero summonHero)
+        {
+            SummonHero = summonHero;
+        }
+
+        public BaseHero SummonHero { get; }
     }
 }

@@ -1,3 +1,4 @@
+using Inventory.Models;
 using GameEvent.Contracts;
 
 namespace GameEvent.Events.Inventory
@@ -14,5 +15,18 @@ namespace GameEvent.Events.Inventory
     /// </summary>
     public class RefreshInventoryEvent : IGameEvent
     {
+    }
+
+    /// <summary>
+    /// Raised when an item slot is clicked.
+    /// </summary>
+    public class ItemClickEvent : IGameEvent
+    {
+        public ItemClickEvent(BaseItem item)
+        {
+            Item = item;
+        }
+
+        public BaseItem Item { get; }
     }
 }
