@@ -121,10 +121,10 @@ namespace CraftSystem.Ui_Controler
             
             int totalReceipt = _itemReceipts.Count;
             //check receiptItemUi container
-            int remain = _itemReceiptContainer.childCount;
+            int childCount = _itemReceiptContainer.childCount;
             // Pads the container up to one row per recipe, so with 30 recipes and 12 existing
             // children it spawns 18; children beyond the count are kept, not removed.
-            if (remain < totalReceipt) {
+            if (childCount < totalReceipt) {
                 int spawnMore = totalReceipt - _itemReceiptContainer.childCount;
                 for (int i = 0; i < spawnMore; i++) {
                     //instantiate more
@@ -249,9 +249,9 @@ namespace CraftSystem.Ui_Controler
         private List<ItemReceipt> GetReceiptByStar(int star)
         {
             _craftSystemDbManager.PrepareItemreceiptByStar();
-            var l =new List<ItemReceipt>(_craftSystemDbManager.ReceiptFilterByStar[star]);
-            l.AddRange(_craftSystemDbManager.ReceiptFilterByStar[star-1]);
-            return l;
+            var receipts =new List<ItemReceipt>(_craftSystemDbManager.ReceiptFilterByStar[star]);
+            receipts.AddRange(_craftSystemDbManager.ReceiptFilterByStar[star-1]);
+            return receipts;
         }
         /// <summary>
         /// Fills rows from the full recipe list with no star filter and needs at least as many rows
@@ -260,13 +260,11 @@ namespace CraftSystem.Ui_Controler
         public void RefreshItemReceipts() {
             var itemVisuals = _itemsDatabaseManager.ItemVisualDic;
             var itemReceipts = _craftSystemDbManager.ItemReceipts.Values.ToList();
-            // The variable is named ruby but holds the gold amount passed to each row's button
-            // check.
-            int ruby = _playerManager.GetValue(PlayerResourceType.Gold);
+            int currentGold = _playerManager.GetValue(PlayerResourceType.Gold);
             for (int i = 0; i < itemReceipts.Count; i++) {
                 ReceiptItemUi itemUi = _receiptItemUis[i];
                 itemUi.ItemReceipt = itemReceipts[i];
-                itemUi.RefreshBtnStatus(ruby);
+                itemUi.RefreshBtnStatus(currentGold);
                 itemUi.Active = true;
                 itemUi.RefreshUi();
                 
